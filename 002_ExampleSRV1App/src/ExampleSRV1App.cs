@@ -18,12 +18,12 @@ using W3C.Soap;
 using AForgeNetController;
 
 using Microsoft.Robotics.Services.Sample.BlobTracker.Proxy;
-using Microsoft.Robotics.Services.Sample.SimpleVision.Proxy;
+using Microsoft.Robotics.Services.Sample.SimpleVision;
 using Microsoft.Robotics.Services.Drive.Proxy;
 using System.Collections.Generic;
 
 using WorldMap.Proxy;
-using Localize.Proxy;
+using Localize;
 
 namespace ExampleSRV1App
 {
@@ -53,7 +53,7 @@ namespace ExampleSRV1App
         BlobTrackerOperations _blobPort = new BlobTrackerOperations();
         BlobTrackerOperations _blobNotify = new BlobTrackerOperations();
 
-        [Partner("UI", Contract = Microsoft.Robotics.Services.Sample.SimpleVision.Proxy.Contract.Identifier,
+        [Partner("UI", Contract = Microsoft.Robotics.Services.Sample.SimpleVision.Contract.Identifier,
             CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)]
         SimpleVisionOperations _uiPort = new SimpleVisionOperations();
 
@@ -61,7 +61,7 @@ namespace ExampleSRV1App
          CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)]
         private WorldMapOperations _worldmapPort = new WorldMapOperations();
 
-        [Partner("Localize", Contract = Localize.Proxy.Contract.Identifier,
+        [Partner("Localize", Contract = Localize.Contract.Identifier,
             CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)]
         private LocalizeOperations _localizePort = new LocalizeOperations();
 
@@ -90,7 +90,7 @@ namespace ExampleSRV1App
             _blobPort.Subscribe(_blobNotify);
             // Persistent receiver: every processed image triggers a repaint, a localisation
             // request and a new random move.
-            Activate(Arbiter.Receive(true, _blobNotify, OnImageProcessed));
+            Activate(Arbiter.Receive<ImageProcessed>(true, _blobNotify, OnImageProcessed));
 
         }
 
@@ -157,6 +157,21 @@ namespace ExampleSRV1App
             }
         }
         private void getHypothesis(FoundBlob[] blobs){
+        }
+        [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
+        public IEnumerator<ITask> InitControllerHandler(InitController initController)
+        {
+            Srv1Controller = new AForgeNetController.AForgeNetController();
+            initController.ResponsePort.Post(DefaultSubmitResponseType.Instance);
+            yield break;
+        }
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        public IEnumerator<ITask> ReadMapHandler(ReadMap readMap)
+        {
+            IEnumerator<ITask> parse = ParseXML();
+            while (parse.MoveNext())
+                yield return parse.Current;
+            readMap.ResponsePort.Post(DefaultUpdateResponseType.Instance);
         }
         [ServiceHandler]
         public void SubscribeHandler(Subscribe subscribe)

@@ -433,6 +433,19 @@ namespace Localize
     [ServicePort]
     public class LocalizeOperations : PortSet<DsspDefaultLookup, DsspDefaultDrop, Get, Subscribe, GetLocation>
     {
+        /// <summary>
+        /// Posts a GetLocation request; the heat map or a Fault arrives on the returned port.
+        /// </summary>
+        public virtual PortSet<GetLocationResponse, Fault> GetLocation(GetLocationRequestType body)
+        {
+            if ((body == null))
+            {
+                body = new GetLocationRequestType();
+            }
+            GetLocation op = new GetLocation(body);
+            Post(op);
+            return op.ResponsePort;
+        }
     }
 
     /// <summary>

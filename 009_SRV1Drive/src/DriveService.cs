@@ -60,6 +60,13 @@ namespace SRV1.Drive
             yield break;
         }
 
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        public virtual IEnumerator<ITask> GetHandler(Get get)
+        {
+            get.ResponsePort.Post(_state);
+            yield break;
+        }
+
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         [ServiceHandler(PortFieldName = "_driveDifferentialTwoWheelPort")]
         public virtual void DriveDifferentialTwoWheelReliableSubscribeHandler(drive.ReliableSubscribe reliablesubscribe)

@@ -62,7 +62,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
         public Bitmap _blobBmp;
         public List<user.FoundBlob> _blobArray;
         public WorldMap.Proxy.WorldMapState _mapState;
-        public List<Localize.Proxy.Heat> _robotLocationsState;
+        public List<Localize.Heat> _robotLocationsState;
 
         [DataMember]
         [Description("blob image")]
@@ -90,7 +90,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
 
         [DataMember]
         [Description("location array")]
-        public List<Localize.Proxy.Heat> RobotLocationsState
+        public List<Localize.Heat> RobotLocationsState
         {
             get { return _robotLocationsState; }
             set { _robotLocationsState = value; }
@@ -103,6 +103,33 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
     [ServicePort]
     public class SimpleVisionOperations : PortSet<DsspDefaultLookup, DsspDefaultDrop, Get, Subscribe, PaintBlobs, PaintMap, PaintRobot>
 	{
+        /// <summary>
+        /// Each paint helper posts its update and returns the port where the answer or a Fault
+        /// arrives.
+        /// </summary>
+        public virtual PortSet<DefaultUpdateResponseType, W3C.Soap.Fault> PaintBlobs(PaintBlobsRequestType body)
+        {
+            PaintBlobs op = new PaintBlobs();
+            op.Body = body;
+            Post(op);
+            return op.ResponsePort;
+        }
+
+        public virtual PortSet<DefaultUpdateResponseType, W3C.Soap.Fault> PaintMap(PaintMapRequestType body)
+        {
+            PaintMap op = new PaintMap();
+            op.Body = body;
+            Post(op);
+            return op.ResponsePort;
+        }
+
+        public virtual PortSet<DefaultUpdateResponseType, W3C.Soap.Fault> PaintRobot(PaintRobotRequestType body)
+        {
+            PaintRobot op = new PaintRobot();
+            op.Body = body;
+            Post(op);
+            return op.ResponsePort;
+        }
 	}
 
     
@@ -171,11 +198,11 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
     {
         [DataMember]
         [Description("Robot location from Localize service through ExampleSRV1 service")]
-        public List<Localize.Proxy.Heat> robotLocations;
+        public List<Localize.Heat> robotLocations;
         public PaintRobotRequestType()
         {
         }
-        public PaintRobotRequestType(List<Localize.Proxy.Heat> _robotLocations)
+        public PaintRobotRequestType(List<Localize.Heat> _robotLocations)
         {
             robotLocations = _robotLocations;
         }

@@ -28,7 +28,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
         Bitmap _cameraImage = null;
         Bitmap _testImage = null;
         WorldMap.Proxy.WorldMapState _map = null;
-        List<Localize.Proxy.Heat> _robotLocations = null;
+        List<Localize.Heat> _robotLocations = null;
         Bitmap _mapImage = null;
         Robot _bot = null;
 
@@ -86,7 +86,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
         /// The list is read as-is on each map paint, so a caller that changes it later changes what
         /// the next paint shows.
         /// </summary>
-        public List<Localize.Proxy.Heat> RobotLocations
+        public List<Localize.Heat> RobotLocations
         {
             get { return _robotLocations; }
             set { _robotLocations = value; }
@@ -609,7 +609,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
 
             Rectangle roomRect;
 
-            foreach (Localize.Proxy.Heat loc in RobotLocations)
+            foreach (Localize.Heat loc in RobotLocations)
             {
                 // loc.l is used directly as pixel coordinates, unlike the room, goal and markers,
                 // which are scaled by WorldToImage; the 5x5 square starts 2 pixels up and left so

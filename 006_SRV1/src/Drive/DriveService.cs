@@ -67,6 +67,13 @@ namespace SRV1.Drive
             base.Start();
         }
 
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        public virtual IEnumerator<ITask> GetHandler(Get get)
+        {
+            get.ResponsePort.Post(_state);
+            yield break;
+        }
+
         /// <summary>
         /// Subscribe
         /// </summary>

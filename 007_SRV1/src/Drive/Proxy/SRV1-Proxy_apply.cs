@@ -22,7 +22,7 @@ namespace SRV1.Drive.Proxy
     [Description("Drive service for new SRV-1 service")]
     public class Contract
     {
-        public const string Identifier = "http://schemas.teltatia.edu/2010/10/drive.html";
+        public const string Identifier = "http://schemas.robotlab.example/2010/10/drive.html";
 
         /// <summary>
         /// Posts a constructor Create for this contract and returns at once. The caller must wait
