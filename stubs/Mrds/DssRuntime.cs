@@ -194,13 +194,14 @@ namespace Microsoft.Dss.Hosting
 
         public static ConstructorPort ConstructorPort { get; private set; }
 
-        /// <summary>Loads the assemblies beside this one, registers their transforms and starts the
+        /// <summary>Loads the assemblies beside the caller's, registers their transforms and starts the
         /// constructor service.</summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void Initialize()
         {
             if (ConstructorPort != null) return;
             List<Assembly> assemblies = new List<Assembly>();
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Assembly.GetCallingAssembly().Location), "*.dll"))
             {
                 try { assemblies.Add(Assembly.LoadFrom(file)); } catch (Exception) { }
             }
@@ -228,10 +229,18 @@ namespace Microsoft.Dss.Hosting
             return contract == null ? null : contract.Identifier;
         }
 
+        static IEnumerable<string> AlternateContractsOf(Type type)
+        {
+            return type.GetCustomAttributes(typeof(AlternateContractAttribute), true).Cast<AlternateContractAttribute>().Select(a => a.Identifier)
+                .Concat(type.GetFields(Members).Select(f => (AlternateServicePortAttribute)Attribute.GetCustomAttribute(f, typeof(AlternateServicePortAttribute)))
+                    .Where(a => a != null).Select(a => a.AlternateContract));
+        }
+
         /// <summary>Creates the service of the contract: registered first, then its partners, then started.</summary>
         static string CreateService(ServiceInfoType info)
         {
-            Type type = _serviceTypes.FirstOrDefault(t => ContractOf(t) == info.Contract);
+            Type type = _serviceTypes.FirstOrDefault(t => ContractOf(t) == info.Contract)
+                ?? _serviceTypes.FirstOrDefault(t => AlternateContractsOf(t).Contains(info.Contract));
             if (type == null) throw new InvalidOperationException("no service has the contract " + info.Contract);
             DsspServiceBase service = (DsspServiceBase)Activator.CreateInstance(type, Members, null,
                 new object[] { new DsspServiceCreationPort { Info = info } }, null);
