@@ -109,7 +109,7 @@ namespace SRV1.Tests
             object reply = null;
             ManualResetEvent answered = new ManualResetEvent(false);
             Arbiter.Choice(port, delegate (T r) { reply = r; answered.Set(); }, delegate (Fault f) { reply = f; answered.Set(); }).Start(null);
-            Assert.True(answered.WaitOne(milliseconds), "no answer");
+            Assert.True(answered.WaitOne(milliseconds), "no answer of " + typeof(T).Name);
             return reply;
         }
 

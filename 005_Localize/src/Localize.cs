@@ -250,10 +250,9 @@ namespace Localize
 
 
         /// <summary>
-        /// This handler runs concurrently yet writes shared _state. Overlapping requests can
-        /// therefore see each other's blobs and map.
+        /// This handler writes shared _state, so it runs exclusively: one request at a time.
         /// </summary>
-        [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         public virtual IEnumerator<ITask> GetLocationHandler(GetLocation request)
         {
             // A request without a blob image is answered with a Fault and leaves state unchanged.

@@ -1,12 +1,15 @@
 /*
  * Stand-in for the robotics runtime's sample blob tracker (BlobTracker proxy and service). It takes
- * each new frame of its webcam partner, finds for each colour bin of blobtracker.bins.xml the
+ * each new frame of its webcam partner (dropping those that come while one is processed), finds for each colour bin of blobtracker.bins.xml the
  * pixels inside the bin's RGB range, reports them as one blob (area, bounds, mean, colour) and
  * notifies its subscribers with ImageProcessed.
  */
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
+using System.Threading;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -82,6 +85,7 @@ namespace Microsoft.Robotics.Services.Sample.BlobTracker.Proxy
         webcam.WebCamOperations _webCamNotify = new webcam.WebCamOperations();
 
         List<Bin> _bins;
+        int _busy;
 
         public BlobTrackerService(DsspServiceCreationPort creationPort) : base(creationPort) { }
 
@@ -98,7 +102,10 @@ namespace Microsoft.Robotics.Services.Sample.BlobTracker.Proxy
             }).ToList();
             base.Start();
             _webCamPort.Subscribe(_webCamNotify);
-            Activate(Arbiter.Receive<webcam.UpdateFrame>(true, _webCamNotify, delegate { SpawnIterator(ProcessFrame); }));
+            Activate(Arbiter.Receive<webcam.UpdateFrame>(true, _webCamNotify, delegate
+            {
+                if (Interlocked.Exchange(ref _busy, 1) == 0) SpawnIterator(ProcessFrame);
+            }));
         }
 
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
@@ -117,20 +124,26 @@ namespace Microsoft.Robotics.Services.Sample.BlobTracker.Proxy
                     SendNotification(_submgrPort, new ImageProcessed(result));
                 },
                 delegate (Fault f) { Console.WriteLine("BlobTracker: no frame: " + f); });
+            _busy = 0;
         }
 
         List<FoundBlob> FindBlobs(Bitmap image)
         {
             FoundBlob[] blobs = _bins.Select(bin => new FoundBlob { Name = bin.Name, BlobColor = bin.Color, MinX = image.Width, MinY = image.Height }).ToArray();
-            for (int y = 0; y < image.Height; y++)
+            BitmapData data = image.LockBits(new Rectangle(Point.Empty, image.Size), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+            byte[] pixels = new byte[data.Stride * data.Height];
+            Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+            image.UnlockBits(data);
+            for (int y = 0; y < data.Height; y++)
             {
-                for (int x = 0; x < image.Width; x++)
+                for (int x = 0; x < data.Width; x++)
                 {
-                    Color c = image.GetPixel(x, y);
+                    int at = y * data.Stride + 3 * x;
+                    int b = pixels[at], g = pixels[at + 1], r = pixels[at + 2];
                     for (int i = 0; i < _bins.Count; i++)
                     {
                         Bin bin = _bins[i];
-                        if (c.R < bin.RedMin || c.R > bin.RedMax || c.G < bin.GreenMin || c.G > bin.GreenMax || c.B < bin.BlueMin || c.B > bin.BlueMax)
+                        if (r < bin.RedMin || r > bin.RedMax || g < bin.GreenMin || g > bin.GreenMax || b < bin.BlueMin || b > bin.BlueMax)
                             continue;
                         FoundBlob blob = blobs[i];
                         blob.Area++;

@@ -200,6 +200,7 @@ namespace Microsoft.Dss.Hosting
         public static void Initialize()
         {
             if (ConstructorPort != null) return;
+            ThreadPool.SetMinThreads(32, 32);
             List<Assembly> assemblies = new List<Assembly>();
             foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Assembly.GetCallingAssembly().Location), "*.dll"))
             {

@@ -60,7 +60,7 @@ namespace Microsoft.Ccr.Adapters.WinForms
 
         void OnUiThread(Action action)
         {
-            _marshal.Invoke(action);
+            _marshal.BeginInvoke(action);
         }
     }
 }

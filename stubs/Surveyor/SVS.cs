@@ -63,9 +63,10 @@ namespace AForge.Robotics.Surveyor
 
         public string GetVersion()
         {
-            lock (Link(Camera.Left))
+            TcpClient link = Link(Camera.Left);
+            lock (link)
             {
-                NetworkStream stream = Send(Camera.Left, (byte)'V');
+                NetworkStream stream = Send(link, (byte)'V');
                 string line = ReadLine(stream);
                 return line.StartsWith("##Version") ? line.Substring(2) : line;
             }
@@ -108,9 +109,10 @@ namespace AForge.Robotics.Surveyor
 
         public Bitmap GetImage(Camera camera)
         {
-            lock (Link(camera))
+            TcpClient link = Link(camera);
+            lock (link)
             {
-                NetworkStream stream = Send(camera, (byte)'I');
+                NetworkStream stream = Send(link, (byte)'I');
                 byte[] header = ReadExactly(stream, 10);
                 if (Encoding.ASCII.GetString(header, 0, 5) != "##IMJ") throw new IOException("not an image frame");
                 int length = BitConverter.ToInt32(header, 6);
@@ -129,9 +131,9 @@ namespace AForge.Robotics.Surveyor
             return _links[(int)camera];
         }
 
-        NetworkStream Send(Camera camera, params byte[] command)
+        static NetworkStream Send(TcpClient link, params byte[] command)
         {
-            NetworkStream stream = Link(camera).GetStream();
+            NetworkStream stream = link.GetStream();
             stream.Write(command, 0, command.Length);
             return stream;
         }
@@ -139,9 +141,10 @@ namespace AForge.Robotics.Surveyor
         /// <summary>Sends the command and reads its acknowledgement, '#' and the command letter.</summary>
         void Command(Camera camera, params byte[] command)
         {
-            lock (Link(camera))
+            TcpClient link = Link(camera);
+            lock (link)
             {
-                byte[] reply = ReadExactly(Send(camera, command), 2);
+                byte[] reply = ReadExactly(Send(link, command), 2);
                 if (reply[0] != '#' || reply[1] != command[0]) throw new IOException("no acknowledgement");
             }
         }
