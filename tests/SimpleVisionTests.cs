@@ -78,6 +78,15 @@ namespace SRV1.Tests
         }
 
         [Fact]
+        public void ClosingTheWindowDropsTheService()
+        {
+            string service = Harness.Create(Microsoft.Robotics.Services.Sample.SimpleVision.Contract.Identifier);
+            Form form = WindowOf(DssEnvironment.ServiceForwarder<SimpleVisionOperations>(service));
+            form.Invoke((MethodInvoker)form.Close);
+            Assert.True(System.Threading.Tasks.Task.Run(() => DssEnvironment.WaitForDrop(service)).Wait(10000));
+        }
+
+        [Fact]
         public void PaintBlobsShowsEachBlobInItsColourWithinItsBounds()
         {
             SimpleVisionOperations port = DssEnvironment.ServiceForwarder<SimpleVisionOperations>(Harness.Create(Microsoft.Robotics.Services.Sample.SimpleVision.Contract.Identifier));
