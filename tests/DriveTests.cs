@@ -37,6 +37,7 @@ namespace SRV1.Tests
             port.EnableDrive(true);
             Assert.True(notified.WaitOne(10000));
             Assert.True(update.Body.IsEnabled);
+            Assert.False(Harness.Answer(port.Get()).IsEnabled);
         }
 
         [Fact]
