@@ -58,11 +58,22 @@ namespace SRV1.Camera
         protected override void Start()
         {
             base.Start();
-            _frameTimer = new Timer(delegate { TakeFrame(); }, null, 0, FrameIntervalInMs);
+            _frameTimer = new Timer(delegate { NotifyNewFrame(); }, null, 0, FrameIntervalInMs);
         }
 
         /// <summary>
-        /// Takes the robot's current left frame and tells the subscribers that a new frame came.
+        /// Takes a frame from the robot and tells the subscribers that a new frame came.
+        /// </summary>
+        void NotifyNewFrame()
+        {
+            if (TakeFrame() != null)
+            {
+                SendNotification(_submgrPort, new webcam.UpdateFrame(new webcam.UpdateFrameRequest(_state.LastFrameUpdate)));
+            }
+        }
+
+        /// <summary>
+        /// Takes the robot's current left frame and records its size and time in the state.
         /// </summary>
         Bitmap TakeFrame()
         {
@@ -77,7 +88,6 @@ namespace SRV1.Camera
             }
             _state.ImageSize = frame.Size;
             _state.LastFrameUpdate = DateTime.Now;
-            SendNotification(_submgrPort, new webcam.UpdateFrame(new webcam.UpdateFrameRequest(_state.LastFrameUpdate)));
             return frame;
         }
 
