@@ -1,6 +1,6 @@
 /*
  * Stand-in for the MRDS runtime: the WinForms adapter. One UI thread runs the forms that services
- * ask for (RunForm) and the calls they make into them (FormInvoke).
+ * ask for (RunForm) and the calls they make into them (FormInvoke), in the order they are posted.
  */
 using System;
 using System.Threading;
@@ -54,13 +54,14 @@ namespace Microsoft.Ccr.Adapters.WinForms
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             ready.WaitOne();
-            Arbiter.Receive<RunForm>(true, this, run => OnUiThread(() => run.Creator().Show())).Start(null);
-            Arbiter.Receive<FormInvoke>(true, this, invoke => OnUiThread(() => invoke.Handler())).Start(null);
         }
 
-        void OnUiThread(Action action)
+        /// <summary>Posts go straight to the UI thread, so that it runs them in the order they came.</summary>
+        public new void Post(object message)
         {
-            _marshal.BeginInvoke(action);
+            RunForm run = message as RunForm;
+            FormInvoke invoke = message as FormInvoke;
+            _marshal.BeginInvoke(run != null ? (Action)(() => run.Creator().Show()) : () => invoke.Handler());
         }
     }
 }
