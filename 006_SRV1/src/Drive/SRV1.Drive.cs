@@ -34,15 +34,15 @@ namespace SRV1.Drive
 	{
 	}
 
-	/// <summary>
-	/// The parameterless constructor creates the message without a body, and the other constructor
-	/// attaches the request body.
-	/// </summary>
 	public class Get : SM.Get<SM.GetRequestType, PortSet<DriveState, W3C.Soap.Fault>> {
 		public Get() { }
 		public Get(SM.GetRequestType body) : base(body) { }
 	}
 
+	/// <summary>
+	/// The parameterless constructor creates the message without a body, and the other constructor
+	/// attaches the request body.
+	/// </summary>
 	public class DriveMotor : SM.Submit<DriveMotorRequest, PortSet<SM.DefaultSubmitResponseType, W3C.Soap.Fault>> {
 		public DriveMotor() { }
 		public DriveMotor(DriveMotorRequest body) : base(body) { }
