@@ -43,5 +43,28 @@ namespace SRV1.Tests
             port.Post(readMap);
             Harness.Answer(readMap.ResponsePort);
         }
+
+        /// <summary>
+        /// An app started while the map can't be read has no map yet: it still answers ReadMap.
+        /// </summary>
+        [Fact]
+        public void AppStartedWithoutTheMapStillAnswersReadMap()
+        {
+            Harness.Start();
+            string map = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(AppTests).Assembly.Location), "map.user.config.xml");
+            System.IO.File.Move(map, map + ".away");
+            try
+            {
+                string service = Harness.Created(proxy.Contract.CreateService(DssEnvironment.ConstructorPort));
+                AForgeNetOperations port = DssEnvironment.ServiceForwarder<AForgeNetOperations>(service);
+                ReadMap readMap = new ReadMap();
+                port.Post(readMap);
+                Harness.Answer(readMap.ResponsePort);
+            }
+            finally
+            {
+                System.IO.File.Move(map + ".away", map);
+            }
+        }
     }
 }

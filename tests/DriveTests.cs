@@ -24,17 +24,22 @@ namespace SRV1.Tests
             motor.LeftSpeed = 30;
             motor.RightSpeed = 31;
             motor.Duration = 1500;
-            port.DriveMotor(motor);
+            Harness.Answer(port.DriveMotor(motor));
             Harness.WaitForLine(mark, l => l == "motor 30 31 150");
-            port.RotateDegrees(-45, 0.5);
+            Harness.Answer(port.RotateDegrees(-45, 0.5));
             Harness.WaitForLine(mark, l => l == "motor 48 -48 50");
+
+            // A client of the generic drive contract, as the app is, reaches the same handlers.
+            drive.DriveOperations generic = DssEnvironment.ServiceForwarder<drive.DriveOperations>(service);
+            Harness.Answer(generic.DriveDistance(new drive.DriveDistanceRequest { Distance = -1.0 }));
+            Harness.WaitForLine(mark, l => l == "motor -45 -45 243");
 
             v1proxy.DriveOperations notifications = new v1proxy.DriveOperations();
             Harness.Answer(port.Subscribe(notifications));
             drive.Update update = null;
             ManualResetEvent notified = new ManualResetEvent(false);
             Arbiter.Receive<drive.Update>(false, notifications, u => { update = u; notified.Set(); }).Start(null);
-            port.EnableDrive(true);
+            Harness.Answer(port.EnableDrive(true));
             Assert.True(notified.WaitOne(10000));
             Assert.True(update.Body.IsEnabled);
             Assert.False(Harness.Answer(port.Get()).IsEnabled);
@@ -52,6 +57,8 @@ namespace SRV1.Tests
             Harness.WaitForLine(mark, l => l == "motor 50 -75 50");
             Harness.Answer(port.DriveDistance(1.0, 0.5));
             Harness.WaitForLine(mark, l => l == "motor 45 45 243");
+            Harness.Answer(port.DriveDistance(-1.0, 0.5));
+            Harness.WaitForLine(mark, l => l == "motor -45 -45 243");
             Harness.Answer(port.RotateDegrees(90, 0.5));
             Harness.WaitForLine(mark, l => l == "motor -48 48 50");
 

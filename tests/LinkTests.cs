@@ -1,4 +1,8 @@
 using System.Drawing;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using Xunit;
 
 namespace SRV1.Tests
@@ -24,6 +28,35 @@ namespace SRV1.Tests
             Assert.Equal(new Size(320, 240), image.Size);
             Color red = image.GetPixel(55, 100);
             Assert.True(red.R > 200 && red.G < 60 && red.B < 60, red.ToString());
+        }
+
+        /// <summary>
+        /// Where no robot answers, each failed attempt asks the user; Cancel ends the attempts and
+        /// leaves the link unconnected.
+        /// </summary>
+        [Fact]
+        public void ConnectWhereNoRobotAnswersEndsWhenTheUserCancels()
+        {
+            Harness.Start();
+            AForgeNetController.AForgeNetController link = new AForgeNetController.AForgeNetController();
+            Task connect = Task.Run(() => link.Connect("127.0.0.2"));
+            try
+            {
+                Form box = null;
+                for (int i = 0; i < 100 && box == null; i++)
+                {
+                    Thread.Sleep(100);
+                    box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                }
+                Assert.NotNull(box);
+                box.Invoke((MethodInvoker)delegate { box.DialogResult = DialogResult.Cancel; });
+                Assert.True(connect.Wait(10000), "Connect did not return");
+                Assert.False(link.IsConnected);
+            }
+            finally
+            {
+                link.Connect("127.0.0.1");
+            }
         }
     }
 }

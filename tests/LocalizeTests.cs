@@ -53,11 +53,36 @@ namespace SRV1.Tests
             Assert.Contains(heat, cell => cell.l.y == 100 && Math.Abs(cell.l.x - d * 100) < 2);
         }
 
+        /// <summary>
+        /// Two requests sent at once each get the ring around their own map's marker, and the
+        /// callers' blobs stay their own.
+        /// </summary>
         [Fact]
-        public void GetLocationWithoutABlobImageAnswersAFault()
+        public void RequestsAtOnceEachGetTheHeatOfTheirOwnBlobsAndMap()
+        {
+            LocalizeOperations port = DssEnvironment.ServiceForwarder<LocalizeOperations>(Harness.Create(Localize.Contract.Identifier));
+            WorldMapState other = Map();
+            other.MarkerState[0] = new Marker(new Point2(3, 1), Color.Red);
+            FoundBlob red = new FoundBlob { BlobColor = Color.Red, Area = 2400, MinY = 80, MaxY = 160 };
+            FoundBlob small = new FoundBlob { BlobColor = Color.Blue, Area = 5 };
+            ImageProcessed first = Blobs(red);
+            ImageProcessed second = Blobs(red, small);
+
+            var firstAnswer = port.GetLocation(new GetLocationRequestType(first, Map()));
+            var secondAnswer = port.GetLocation(new GetLocationRequestType(second, other));
+
+            Assert.True(Harness.Answer(firstAnswer).heatMap.TrueForAll(cell => cell.l.x < 150), "first heat not around its marker");
+            Assert.True(Harness.Answer(secondAnswer).heatMap.TrueForAll(cell => cell.l.x > 150), "second heat not around its marker");
+            Assert.Equal(new[] { red }, first.Body.Results);
+            Assert.Equal(new[] { red, small }, second.Body.Results);
+        }
+
+        [Fact]
+        public void GetLocationWithoutABlobImageOrAMapAnswersAFault()
         {
             LocalizeOperations port = DssEnvironment.ServiceForwarder<LocalizeOperations>(Harness.Create(Localize.Contract.Identifier));
             Assert.IsType<W3C.Soap.Fault>(Harness.Reply(port.GetLocation(new GetLocationRequestType(null, Map()))));
+            Assert.IsType<W3C.Soap.Fault>(Harness.Reply(port.GetLocation(new GetLocationRequestType(Blobs(), null))));
         }
     }
 }

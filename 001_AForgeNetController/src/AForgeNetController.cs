@@ -44,8 +44,8 @@ namespace AForgeNetController
         public void Connect(string ipAddress)
         {
             bool connected = false;
-            // Loops until the link reports connected, with no attempt limit or timeout, so an
-            // unreachable address blocks the calling thread for good.
+            // Loops until the link reports connected, or until the user cancels a failed attempt;
+            // the link then stays unconnected, as IsConnected tells.
             while (!connected)
             {
                 try
@@ -54,9 +54,9 @@ namespace AForgeNetController
                 }
                 catch (Exception ex)
                 {
-                    // Each failed attempt opens a modal box, so the next retry only starts after
-                    // the user clicks OK.
-                    MessageBox.Show(ex.Message + " Click OK, to try again.");
+                    // Each failed attempt opens a modal box: OK retries, Cancel gives up.
+                    if (MessageBox.Show(ex.Message + " Click OK, to try again.", string.Empty, MessageBoxButtons.OKCancel) == DialogResult.Cancel)
+                        return;
                 }
                 // Gives the link 250 ms to settle before IsConnected is checked, so each attempt
                 // takes at least a quarter second.
@@ -160,9 +160,9 @@ namespace AForgeNetController
         public void Connect()
         {
             bool connected = false;
-            // Same endless retry as Connect(string), but failures stay silent, so nothing shows
-            // that the default address is not answering.
-            while (!connected)
+            // Retries like Connect(string), but silently, and gives up after 20 attempts; the
+            // link then stays unconnected, as IsConnected tells.
+            for (int attempt = 0; !connected && attempt < 20; attempt++)
             {
                 try
                 {

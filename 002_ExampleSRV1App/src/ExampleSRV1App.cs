@@ -182,7 +182,9 @@ namespace ExampleSRV1App
             yield return Arbiter.Choice(_worldmapPort.ParseXML(new WorldMap.Proxy.ParseXMLRequest("C:\\MRDS\\map.user.config.xml")),
                 delegate(WorldMap.Proxy.ParseXMLResponse r) { _state.MapState = r.map; },
                 delegate(Fault f) { Console.WriteLine("ExSRV1 did not get map from worldmap"); });
-            // Runs after a fault too, when MapState may still be null and this line would throw.
+            // After a fault no map has been read yet: there is nothing to print or paint.
+            if (_state.MapState == null)
+                yield break;
             Console.WriteLine("Depth::" + _state.MapState.RoomState.depth);
 
             // The map is painted once, after the parse attempt.

@@ -255,8 +255,9 @@ namespace Localize
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         public virtual IEnumerator<ITask> GetLocationHandler(GetLocation request)
         {
-            // A request without a blob image is answered with a Fault and leaves state unchanged.
-            if (request.Body.blobImage == null)
+            // A request without a blob image or a map is answered with a Fault and leaves state
+            // unchanged.
+            if (request.Body.blobImage == null || request.Body.map == null)
             {
                 request.ResponsePort.Post(new Fault());
             }
@@ -265,7 +266,7 @@ namespace Localize
 
                 //copy the FoundBlob array from the request
                 List<FoundBlob> rb = new List<FoundBlob>();
-                // rb may alias the existing state list, so Clear empties the list held in state
+                // rb may be the list held in state, its own copy, so Clear empties that copy
                 // before it is refilled.
                 if (this._state.BlobArray != null) rb = this._state.BlobArray;
                 List<FoundBlob> iq = request.Body.blobImage.Body.Results;
@@ -274,9 +275,9 @@ namespace Localize
                     rb.Add(blob);
                 this._state.BlobArray = rb;     //store it locally
 
-                // Overwrites the copy made above with the request's own list. From here BlobArray
-                // refers to the caller's Results list.
-                this._state.BlobArray = request.Body.blobImage.Body.Results;
+                // Replaces the copy made above with a fresh copy of the request's list, so state
+                // never holds the caller's Results list and the next request can't clear it.
+                this._state.BlobArray = new List<FoundBlob>(request.Body.blobImage.Body.Results);
                 this._state.MapState = request.Body.map;
 
                 // getLocations reads BlobArray and MapState. Both must be assigned before this

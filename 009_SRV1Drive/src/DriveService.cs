@@ -154,11 +154,10 @@ namespace SRV1.Drive
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
         public virtual IEnumerator<ITask> DriveDifferentialTwoWheelDriveDistanceHandler(drive.DriveDistance drivedistance)
         {
-            int power = 45;
-            // Distance is divided by an assumed speed of 0.41 per second at power 45, so 1.0 gives
-            // about 2439 ms; a negative distance gives a negative duration rather than reverse
-            // motion.
-            double ms = drivedistance.Body.Distance / 0.41 * 1000;
+            int power = drivedistance.Body.Distance < 0 ? -45 : 45;
+            // The distance's size is divided by an assumed speed of 0.41 per second at power 45,
+            // so 1.0 gives about 2439 ms; a negative distance drives backward for as long.
+            double ms = Math.Abs(drivedistance.Body.Distance) / 0.41 * 1000;
             _srv1.Motor(power, power, (int)ms);
             drivedistance.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             yield break;

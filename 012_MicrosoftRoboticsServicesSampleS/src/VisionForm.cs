@@ -303,11 +303,13 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
         double[] RGB2NormRGB(double red, double green, double blue)
         {
             // Each channel is divided by the channel sum, so the three results add up to 1; for
-            // example 200,50,50 gives 0.8, 0.2, 0.2.
+            // example 200,50,50 gives 0.8, 0.2, 0.2. Black, with a sum of 0, stays 0, 0, 0.
             double[] normedRGB = new double[3];
 
             // scale by the sum
             double sum = red + green + blue;
+            if (sum == 0)
+                return normedRGB;
             normedRGB[0] = red / sum;
             normedRGB[1] = green / sum;
             normedRGB[2] = blue / sum;
@@ -319,9 +321,10 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
         double[] RGB2HSV(double red, double green, double blue)
         {
             // Because hue, saturation and value are taken from normalized channels, V is the
-            // largest share of the sum and lies between one third and 1. Tracing: pure red gives
-            // hue 0; yellow 255,255,0 normalizes to 0.5,0.5,0, the red branch gives 1, that is 60
-            // degrees, and 60/360 is about 0.167; pure green gives 120/360, about 0.333.
+            // largest share of the sum and lies between one third and 1, or is 0 for black.
+            // Tracing: pure red gives hue 0; yellow 255,255,0 normalizes to 0.5,0.5,0, the red
+            // branch gives 1, that is 60 degrees, and 60/360 is about 0.167; pure green gives
+            // 120/360, about 0.333.
             double[] normedRGB = RGB2NormRGB(red, green, blue);
 
             // Make an array to hold the converted values
@@ -338,9 +341,9 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
 
             retcolor[2] = Vmax;
 
-            if (Vmax == 0)
+            if (Vmax == 0 || Cdelta == 0)
             {
-                // Pure black: no saturation, hue flagged as -1
+                // Black or grey: no saturation, hue flagged as -1
                 retcolor[1] = 0;
                 retcolor[0] = -1;
                 return retcolor;
@@ -406,8 +409,9 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
             // Set initial min/max to similar extremes, 
             // which will get updated in first iteration
             double minH = 1.0;
-            // Each minimum starts at 1 and each maximum at 0. All hue, saturation and value
-            // results lie in 0..1, so the first pixel replaces these start values.
+            // Each minimum starts at 1 and each maximum at 0. Hue, saturation and value results
+            // lie in 0..1 (hue is -1 for black and grey), so the first pixel replaces these start
+            // values.
             double maxH = 0.0;
             double minS = 1.0;
             double maxS = 0.0;
@@ -431,7 +435,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
                     {
                         maxH = color_coord[0];
                     }
-                    else if (color_coord[0] < minH)
+                    if (color_coord[0] < minH)
                     {
                         minH = color_coord[0];
                     }
@@ -440,7 +444,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
                     {
                         maxS = color_coord[1];
                     }
-                    else if (color_coord[1] < minS)
+                    if (color_coord[1] < minS)
                     {
                         minS = color_coord[1];
                     }
@@ -449,7 +453,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
                     {
                         maxV = color_coord[2];
                     }
-                    else if (color_coord[2] < minV)
+                    if (color_coord[2] < minV)
                     {
                         minV = color_coord[2];
                     }
@@ -498,9 +502,9 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
         }
 
         /// <summary>
-        /// While dragging, the handler updates the sampling radius and writes the distance for the
-        /// current drag height into button6's text. It then invalidates the box so Paint runs
-        /// again.
+        /// While dragging, the handler updates the sampling radius and the selection rectangle
+        /// between the press point and the mouse, and writes the distance for the current drag
+        /// height into button6's text. It then invalidates the box so Paint runs again.
         /// </summary>
         void picCamera_MouseMove(object sender, MouseEventArgs e)
         {
@@ -509,6 +513,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
                 int dx = e.X - _center.X;
                 int dy = e.Y - _center.Y;
                 _radius = (int)Math.Round(Math.Sqrt(dx * dx + dy * dy));
+                _currentRect = new Rectangle(Math.Min(e.X, _center.X), Math.Min(e.Y, _center.Y), Math.Abs(dx), Math.Abs(dy));
 
                 double measY = e.Y - _center.Y;
                 // Both operands are ints, so the halving truncates before the value becomes
@@ -539,8 +544,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
         }
 
         /// <summary>
-        /// Draws _currentRect, which in this form changes only on mouse down and in updateLimits;
-        /// during a plain drag it stays the zero-size rectangle at the press point.
+        /// Draws _currentRect, which changes on mouse down, while dragging and in updateLimits.
         /// </summary>
         void picCamera_Paint(object sender, PaintEventArgs e)
         {
@@ -577,7 +581,8 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
             // Each marker's side of the room is chosen by which coordinate sits on the room edge,
             // with 3 and 2 as the far edges. Markers on the x edges get a 10x30 bar centred on y,
             // and those on the y edges a 30x10 bar centred on x. The far-edge bars are shifted 10
-            // pixels inward so they stay inside the room; a marker on no edge adds no rectangle.
+            // pixels inward so they stay inside the room; a marker on no edge adds an empty
+            // rectangle, so the nth rectangle stays the nth marker's.
             List<Rectangle> marksRects = new List<Rectangle>();
             foreach (WorldMap.Proxy.Marker mark in Map.MarkerState)
             {
@@ -593,6 +598,8 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
                 // top side
                 else if (mark.pos.y == 2)
                     marksRects.Add(new Rectangle((int)(mark.pos.x * WorldToImage) - 15, (int)(mark.pos.y * WorldToImage) - 10, 30, 10));
+                else
+                    marksRects.Add(Rectangle.Empty);
 
             }
             return marksRects;
@@ -655,6 +662,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
             SolidBrush roomColor = new SolidBrush(Color.White);
             Rectangle roomRect = drawRoom();
             e.Graphics.FillRectangle(roomColor, roomRect);
+            roomColor.Dispose();
 
             SolidBrush goalColor = new SolidBrush(Color.Chocolate);
 
@@ -663,25 +671,29 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
             int count = 0;
             foreach (ColorRect cr in robots)
             {
+                robotColor.Dispose();
                 robotColor = new SolidBrush(cr.color);
                 count++;
                 e.Graphics.FillRectangle(robotColor, cr.rect);
 
             }
+            robotColor.Dispose();
             
             Rectangle goalRect = drawGoal();
             e.Graphics.FillRectangle(goalColor, goalRect);
+            goalColor.Dispose();
 
             List<Rectangle> markerRects = drawMarkers();
             count = 0;
             SolidBrush markerColor;
             foreach (Rectangle markerRect in markerRects)
             {
-                // The nth rectangle takes the nth marker's colour, which lines up only while every
-                // marker has produced exactly one rectangle in drawMarkers.
+                // The nth rectangle takes the nth marker's colour; drawMarkers gives each marker
+                // exactly one rectangle.
                 markerColor = new SolidBrush(Map.MarkerState[count].color);
                 count++;
                 e.Graphics.FillRectangle(markerColor, markerRect);
+                markerColor.Dispose();
             }
 
         }

@@ -45,11 +45,10 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
             get { return Microsoft.Ccr.Adapters.WinForms.WinFormsServicePort.Shared; }
         }
 
-        /// <summary>Binds each [ServiceHandler] method to its port, then sends what no handler takes on an
-        /// alternate port to the main port's handler of that type.</summary>
+        /// <summary>Binds each [ServiceHandler] method to its port: the main port, or the port field that
+        /// it names. What no handler takes stays on its port.</summary>
         protected virtual void Start()
         {
-            HashSet<Port> bound = new HashSet<Port>();
             foreach (MethodInfo method in GetType().GetMethods(Members))
             {
                 ParameterInfo[] parameters = method.GetParameters();
@@ -58,17 +57,9 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
                     PortSet portSet = handler.PortFieldName == null ? MainPort
                         : (PortSet)GetType().GetField(handler.PortFieldName, Members).GetValue(this);
                     Port port = portSet.PortFor(parameters[0].ParameterType);
-                    bound.Add(port);
                     MethodInfo target = method;
                     ServiceHandlerBehavior behavior = handler.Behavior;
                     new Receiver(true, port, message => Schedule(behavior, done => Invoke(target, message, done))).Start(null);
-                }
-            }
-            foreach (PortSet alternate in ContractPorts.Values.Where(p => p != MainPort).Distinct())
-            {
-                foreach (Port port in alternate.Ports.Where(p => !bound.Contains(p) && MainPort.PortFor(p.ItemType) != null))
-                {
-                    new Receiver(true, port, message => MainPort.PostUnknownType(message)).Start(null);
                 }
             }
         }

@@ -4,7 +4,7 @@
  * static controller, which the first constructor to run connects, so all handlers drive the same
  * robot. Subscriptions are handled exclusively, while motor handlers run concurrently. Each motor
  * handler scales its speed, power, distance or angle input to a motor power and a duration in
- * milliseconds, then makes one controller call.
+ * milliseconds, then makes one controller call, and answers the request.
  */
 using System;
 using System.Collections.Generic;
@@ -31,8 +31,8 @@ namespace SRV1.Drive
         DriveState _state = new DriveState();
 
         /// <summary>
-        /// Receives messages of the generic drive contract, so clients written against that
-        /// contract reach the handlers below.
+        /// Receives messages of the generic drive contract; the handlers below that name this port
+        /// take them, so clients written against that contract reach them.
         /// </summary>
         [AlternateServicePort(AlternateContract = drive.Contract.Identifier)]
         private drive.DriveOperations _driveAlternatePort = new drive.DriveOperations();
@@ -80,6 +80,7 @@ namespace SRV1.Drive
         /// <param name="subscribe"></param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
+        [ServiceHandler(ServiceHandlerBehavior.Exclusive, PortFieldName = "_driveAlternatePort")]
         public IEnumerator<ITask> SubscribeHandler(drive.Subscribe subscribe)
         {
             // Registers the subscriber with the subscription manager, which later delivers
@@ -96,6 +97,7 @@ namespace SRV1.Drive
         {
             // Sends the motor commands
             _srv1.Motor(motor.Body.LeftSpeed, motor.Body.RightSpeed, motor.Body.Duration);
+            motor.ResponsePort.Post(DefaultSubmitResponseType.Instance);
             yield break;
         }
 
@@ -107,6 +109,7 @@ namespace SRV1.Drive
             // drives straight.
             int motorCommand = ((driveDistance.Body.CmPerMilliSec * 45) / 41);
             _srv1.Motor(motorCommand, motorCommand, driveDistance.Body.Duration);
+            driveDistance.ResponsePort.Post(DefaultSubmitResponseType.Instance);
             yield break;
         }
 
@@ -116,17 +119,19 @@ namespace SRV1.Drive
         /// <param name="driveDistance"></param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent, PortFieldName = "_driveAlternatePort")]
         public virtual IEnumerator<ITask> DriveDistanceHandler(drive.DriveDistance driveDistance)
         {
             const double CM_PER_SEC_PER_MOTOR_POWER = 0.41;                    // moves 0.41 cm/sec per motor power
             
-            int forwardMotorPower = 45;
-            // Forward power is fixed at 45, and the duration in milliseconds is the distance
-            // divided by 0.41, times 1000: a distance of 1 gives about 2439.02, which the cast
-            // truncates to 2439 ms.
-            double duration = driveDistance.Body.Distance / CM_PER_SEC_PER_MOTOR_POWER * 1000;
+            int forwardMotorPower = driveDistance.Body.Distance < 0 ? -45 : 45;
+            // Power is fixed at 45, backward for a negative distance, and the duration in
+            // milliseconds is the distance's size divided by 0.41, times 1000: a distance of 1 or
+            // -1 gives about 2439.02, which the cast truncates to 2439 ms.
+            double duration = Math.Abs(driveDistance.Body.Distance) / CM_PER_SEC_PER_MOTOR_POWER * 1000;
 
             _srv1.Motor(forwardMotorPower, forwardMotorPower, (int)duration);
+            driveDistance.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             yield break;
         }
 
@@ -136,6 +141,7 @@ namespace SRV1.Drive
         /// <param name="enableDrive"></param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent, PortFieldName = "_driveAlternatePort")]
         public virtual IEnumerator<ITask> EnableDriveHandler(drive.EnableDrive enableDrive)
         {
             // Builds a notification that reports the drive as enabled and sends it to every
@@ -145,6 +151,7 @@ namespace SRV1.Drive
             update.Body.IsEnabled = true;
 
             SendNotification<drive.Update>(_submgrPort, update);
+            enableDrive.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             yield break;
         }
 
@@ -154,6 +161,7 @@ namespace SRV1.Drive
         /// <param name="speed"></param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent, PortFieldName = "_driveAlternatePort")]
         public virtual IEnumerator<ITask> SetDriveSpeedHandler(drive.SetDriveSpeed speed)
         {
             // Speed requests run for a fixed 10000 ms; each wheel value is multiplied by 100 and
@@ -163,6 +171,7 @@ namespace SRV1.Drive
             int rightPower = (int)(speed.Body.RightWheelSpeed * 100.0);
 
             _srv1.Motor(leftPower, rightPower, duration);
+            speed.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             yield break;
         }
 
@@ -172,6 +181,7 @@ namespace SRV1.Drive
         /// <param name="power"></param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent, PortFieldName = "_driveAlternatePort")]
         public virtual IEnumerator<ITask> SetDrivePowerHandler(drive.SetDrivePower power)
         {
             // Same scaling as SetDriveSpeedHandler: a power of 0.75 becomes motor power 75 for
@@ -181,6 +191,7 @@ namespace SRV1.Drive
             int rightPower = (int)(power.Body.RightWheelPower * 100.0);
 
             _srv1.Motor(leftPower, rightPower, duration);
+            power.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             yield break;
         }
 
@@ -190,9 +201,11 @@ namespace SRV1.Drive
         /// <param name="stop"></param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent, PortFieldName = "_driveAlternatePort")]
         public virtual IEnumerator<ITask> AllStopHandler(drive.AllStop stop)
         {
             _srv1.StopMotors();
+            stop.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             yield break;
         }
 
@@ -202,6 +215,7 @@ namespace SRV1.Drive
         /// <param name="rotateDegrees"></param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent, PortFieldName = "_driveAlternatePort")]
         public virtual IEnumerator<ITask> RotateDegreesHandler(drive.RotateDegrees rotateDegrees)
         {
             // For positive degrees the wheels turn in opposite directions at power 48, left
@@ -222,6 +236,7 @@ namespace SRV1.Drive
             time *= 1000;
 
             _srv1.Motor(left, right, (int)time);
+            rotateDegrees.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             yield break;
         }
     }
