@@ -103,6 +103,18 @@ namespace SRV1.Tests
             }
         }
 
+        /// <summary>Waits until an open form passes the test, and returns it.</summary>
+        public static System.Windows.Forms.Form OpenForm(Func<System.Windows.Forms.Form, bool> test)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(test);
+                if (form != null) return form;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("no such form");
+        }
+
         /// <summary>Waits for the answer on a response port: the first type, or the fault.</summary>
         public static object Reply<T>(PortSet<T, Fault> port, int milliseconds = 20000)
         {

@@ -1,6 +1,4 @@
 using System.Drawing;
-using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -42,13 +40,7 @@ namespace SRV1.Tests
             Task connect = Task.Run(() => link.Connect("127.0.0.2"));
             try
             {
-                Form box = null;
-                for (int i = 0; i < 100 && box == null; i++)
-                {
-                    Thread.Sleep(100);
-                    box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                }
-                Assert.NotNull(box);
+                Form box = Harness.OpenForm(f => f.GetType().Name == "MessageBoxForm");
                 box.Invoke((MethodInvoker)delegate { box.DialogResult = DialogResult.Cancel; });
                 Assert.True(connect.Wait(10000), "Connect did not return");
                 Assert.False(link.IsConnected);

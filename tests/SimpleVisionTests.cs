@@ -21,13 +21,7 @@ namespace SRV1.Tests
         /// <summary>The vision window whose service port is this one.</summary>
         static Form WindowOf(SimpleVisionOperations port)
         {
-            for (int i = 0; i < 100; i++)
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().GetField("_mainPort", Private).GetValue(f) == port);
-                if (form != null) return form;
-                Thread.Sleep(100);
-            }
-            throw new TimeoutException("no vision window");
+            return Harness.OpenForm(f => f.GetType().GetField("_mainPort", Private)?.GetValue(f) == port);
         }
 
         /// <summary>Waits until the picture that the form draws has that colour at that point.</summary>
