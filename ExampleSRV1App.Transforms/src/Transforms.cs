@@ -4,16 +4,16 @@ namespace Dss.Transforms.TransformExampleSRV1App
     using Microsoft.Dss.Core.Attributes;
     using submissionTypes = Dss.Transforms.TransformExampleSRV1App;
     
-    using proxy0 = ExampleSRV1App.Proxy;
-    using src0 = ExampleSRV1App;
+    using proxy = ExampleSRV1App.Proxy;
+    using source = ExampleSRV1App;
     
     public class Transforms :  TransformBase {
         
-        static proxy0.AForgeNetState _cachedInstance0;
-        static src0.AForgeNetState _cachedInstance;
+        static proxy.AForgeNetState _proxyAForgeNetState;
+        static source.AForgeNetState _sourceAForgeNetState;
         
-        static proxy0.InitControllerRequest _cachedInstance2;
-        static src0.InitControllerRequest _cachedInstance1;
+        static proxy.InitControllerRequest _proxyInitControllerRequest;
+        static source.InitControllerRequest _sourceInitControllerRequest;
         
         /// <summary>
         /// Runs once, before any member of Transforms is used, so the registered conversions can be
@@ -21,11 +21,11 @@ namespace Dss.Transforms.TransformExampleSRV1App
         /// </summary>
         static Transforms()
         {
-            _cachedInstance0 = new proxy0.AForgeNetState();
-			_cachedInstance = new src0.AForgeNetState();
+            _proxyAForgeNetState = new proxy.AForgeNetState();
+			_sourceAForgeNetState = new source.AForgeNetState();
             
-            _cachedInstance2 = new proxy0.InitControllerRequest();
-			_cachedInstance1 = new src0.InitControllerRequest();
+            _proxyInitControllerRequest = new proxy.InitControllerRequest();
+			_sourceInitControllerRequest = new source.InitControllerRequest();
             
             // The cached objects are created first so a conversion never returns null, even when
             // it runs straight after registration.
@@ -39,13 +39,13 @@ namespace Dss.Transforms.TransformExampleSRV1App
         {
             // Each message type is registered in both directions, so the runtime can convert it
             // from proxy to service and from service to proxy.
-            AddProxyTransform(typeof(proxy0.AForgeNetState),
+            AddProxyTransform(typeof(proxy.AForgeNetState),
                 new Transform(ExampleSRV1App_Proxy_AForgeNetState_TO_ExampleSRV1App_AForgeNetState));
-            AddSourceTransform(typeof(src0.AForgeNetState),
+            AddSourceTransform(typeof(source.AForgeNetState),
                 new Transform(ExampleSRV1App_AForgeNetState_TO_ExampleSRV1App_Proxy_AForgeNetState));
-            AddProxyTransform(typeof(proxy0.InitControllerRequest),
+            AddProxyTransform(typeof(proxy.InitControllerRequest),
                 new Transform(ExampleSRV1App_Proxy_InitControllerRequest_TO_ExampleSRV1App_InitControllerRequest));
-            AddSourceTransform(typeof(src0.InitControllerRequest),
+            AddSourceTransform(typeof(source.InitControllerRequest),
                 new Transform(ExampleSRV1App_InitControllerRequest_TO_ExampleSRV1App_Proxy_InitControllerRequest));
         }
         
@@ -55,22 +55,22 @@ namespace Dss.Transforms.TransformExampleSRV1App
         /// </summary>
         public static object ExampleSRV1App_Proxy_AForgeNetState_TO_ExampleSRV1App_AForgeNetState(object transformFrom)
         {
-			return _cachedInstance;
+			return _sourceAForgeNetState;
         }
         
         public static object ExampleSRV1App_AForgeNetState_TO_ExampleSRV1App_Proxy_AForgeNetState(object transformFrom)
         {
-			return _cachedInstance0;
+			return _proxyAForgeNetState;
         }
         
         public static object ExampleSRV1App_Proxy_InitControllerRequest_TO_ExampleSRV1App_InitControllerRequest(object transformFrom)
         {
-			return _cachedInstance1;
+			return _sourceInitControllerRequest;
         }
         
         public static object ExampleSRV1App_InitControllerRequest_TO_ExampleSRV1App_Proxy_InitControllerRequest(object transformFrom)
         {
-			return _cachedInstance2;
+			return _proxyInitControllerRequest;
         }
         
     }

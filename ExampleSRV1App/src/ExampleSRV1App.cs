@@ -109,14 +109,14 @@ namespace ExampleSRV1App
         private double getDistance(double measY, double meanY){
             double blobHeight = 0.2413;
             double vfov = 41.1221 * (Math.PI/180);
-            int cameraResolutionWidth = 240;
+            int cameraResolutionHeight = 240;
             // Range from the marker's apparent size: pixel rows spanned by a marker 0.2413 m tall,
             // with a 41.1221 degree field of view over 240 pixels. measY of zero divides by zero
             // and gives infinity.
-            double range = (cameraResolutionWidth * blobHeight) / (2.0 * measY * Math.Tan(vfov/2));
+            double range = (cameraResolutionHeight * blobHeight) / (2.0 * measY * Math.Tan(vfov/2));
             // Adds the sideways offset of the marker from the image centre (meanY against 120) to
             // the range, as the hypotenuse. A marker at meanY = 120 gives distance equal to range.
-            double distance = Math.Sqrt((range * range) + Math.Pow((meanY - (cameraResolutionWidth/2))/cameraResolutionWidth*2.0*range*Math.Tan(vfov/2), 2));
+            double distance = Math.Sqrt((range * range) + Math.Pow((meanY - (cameraResolutionHeight/2))/cameraResolutionHeight*2.0*range*Math.Tan(vfov/2), 2));
             return distance;
         }
         private double[] circle_circle_intersection(double x0, double y0, double r0, double x1, double y1, double r1){
@@ -255,8 +255,8 @@ namespace ExampleSRV1App
             // the same moves.
             Random rand = new Random();
             // Zero to five steps of 10 degrees, so up to 50 degrees of turn.
-            int translationInt = (int)(rand.NextDouble() * 6);
-            for (int i = 0; i < translationInt; i++)
+            int rotationSteps = (int)(rand.NextDouble() * 6);
+            for (int i = 0; i < rotationSteps; i++)
                 moveRobot(10, 0);
             // Drives forward a random distance below 0.1.
             moveRobot(0, rand.NextDouble() * .1);

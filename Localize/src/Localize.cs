@@ -265,15 +265,15 @@ namespace Localize
             {
 
                 //copy the FoundBlob array from the request
-                List<FoundBlob> rb = new List<FoundBlob>();
-                // rb may be the list held in state, its own copy, so Clear empties that copy
+                List<FoundBlob> blobs = new List<FoundBlob>();
+                // blobs may be the list held in state, its own copy, so Clear empties that copy
                 // before it is refilled.
-                if (this._state.BlobArray != null) rb = this._state.BlobArray;
-                List<FoundBlob> iq = request.Body.blobImage.Body.Results;
-                rb.Clear();
-                foreach (FoundBlob blob in iq)
-                    rb.Add(blob);
-                this._state.BlobArray = rb;     //store it locally
+                if (this._state.BlobArray != null) blobs = this._state.BlobArray;
+                List<FoundBlob> requestBlobs = request.Body.blobImage.Body.Results;
+                blobs.Clear();
+                foreach (FoundBlob blob in requestBlobs)
+                    blobs.Add(blob);
+                this._state.BlobArray = blobs;     //store it locally
 
                 // Replaces the copy made above with a fresh copy of the request's list, so state
                 // never holds the caller's Results list and the next request can't clear it.

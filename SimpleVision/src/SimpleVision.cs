@@ -16,7 +16,7 @@ using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.ServiceModel.DsspServiceBase;
 using Microsoft.Dss.Services.SubscriptionManager;
 using W3C.Soap;
-using user = Microsoft.Robotics.Services.Sample.BlobTracker.Proxy;
+using blobtracker = Microsoft.Robotics.Services.Sample.BlobTracker.Proxy;
 using webcam = Microsoft.Robotics.Services.WebCam.Proxy;
 
 namespace Microsoft.Robotics.Services.Sample.SimpleVision
@@ -104,7 +104,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.Clear(Color.Black);
-                foreach (user.FoundBlob blob in _state.BlobArray)
+                foreach (blobtracker.FoundBlob blob in _state.BlobArray)
                 {
                     using (SolidBrush brush = new SolidBrush(blob.BlobColor))
                     {

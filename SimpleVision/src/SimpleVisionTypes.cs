@@ -11,7 +11,7 @@ using System.Drawing;
 using Microsoft.Ccr.Core;
 using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.Core.Attributes;
-using user = Microsoft.Robotics.Services.Sample.BlobTracker.Proxy;
+using blobtracker = Microsoft.Robotics.Services.Sample.BlobTracker.Proxy;
 
 namespace Microsoft.Robotics.Services.Sample.SimpleVision
 {
@@ -60,7 +60,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
         /// properties, each getting and setting its field directly.
         /// </summary>
         public Bitmap _blobBmp;
-        public List<user.FoundBlob> _blobArray;
+        public List<blobtracker.FoundBlob> _blobArray;
         public WorldMap.Proxy.WorldMapState _mapState;
         public List<Localize.Heat> _robotLocationsState;
 
@@ -74,7 +74,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
 
         [DataMember]
         [Description("blob array")]
-        public List<user.FoundBlob> BlobArray
+        public List<blobtracker.FoundBlob> BlobArray
         {
             get { return _blobArray; }
             set { _blobArray = value; }
@@ -150,11 +150,11 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
     {
         [DataMember]
         [Description("Blob image from ExampleSRV1App")]
-        public user.ImageProcessed blobImage;
+        public blobtracker.ImageProcessed blobImage;
         public PaintBlobsRequestType()
         {
         }
-        public PaintBlobsRequestType(user.ImageProcessed _blobImage)
+        public PaintBlobsRequestType(blobtracker.ImageProcessed _blobImage)
         {
             blobImage = _blobImage;
         }

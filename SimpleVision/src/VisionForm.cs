@@ -614,7 +614,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
             if (RobotLocations == null)
                 return crs;
 
-            Rectangle roomRect;
+            Rectangle robotRect;
 
             foreach (Localize.Heat loc in RobotLocations)
             {
@@ -622,29 +622,29 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
                 // which are scaled by WorldToImage; the 5x5 square starts 2 pixels up and left so
                 // it is centred on the point. colorval 0 to 5 runs from white to dark red, and any
                 // other value draws black.
-                roomRect = new Rectangle((int)(loc.l.x - 2), (int)(loc.l.y - 2), 5, 5);
+                robotRect = new Rectangle((int)(loc.l.x - 2), (int)(loc.l.y - 2), 5, 5);
                 switch (loc.colorval)
                 {
                     case 0:
-                        crs.Add(new ColorRect(roomRect, Color.White));
+                        crs.Add(new ColorRect(robotRect, Color.White));
                         break;
                     case 1:
-                        crs.Add(new ColorRect(roomRect, Color.Yellow));
+                        crs.Add(new ColorRect(robotRect, Color.Yellow));
                         break;
                     case 2:
-                        crs.Add(new ColorRect(roomRect, Color.Orange));
+                        crs.Add(new ColorRect(robotRect, Color.Orange));
                         break;
                     case 3:
-                        crs.Add(new ColorRect(roomRect, Color.OrangeRed));
+                        crs.Add(new ColorRect(robotRect, Color.OrangeRed));
                         break;
                     case 4:
-                        crs.Add(new ColorRect(roomRect, Color.Red));
+                        crs.Add(new ColorRect(robotRect, Color.Red));
                         break;
                     case 5:
-                        crs.Add(new ColorRect(roomRect, Color.DarkRed));
+                        crs.Add(new ColorRect(robotRect, Color.DarkRed));
                         break;
                     default:
-                        crs.Add(new ColorRect(roomRect, Color.Black));
+                        crs.Add(new ColorRect(robotRect, Color.Black));
                         break;
                 }
             }

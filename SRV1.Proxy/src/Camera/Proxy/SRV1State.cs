@@ -35,7 +35,7 @@ namespace SRV1.Camera.Proxy
             base.CopyTo(target);
 
             // The cast throws InvalidCastException when target is not an SRV1State.
-            SRV1State drive_target = (SRV1State)target;
+            SRV1State typedTarget = (SRV1State)target;
         }
 
         /// <summary>

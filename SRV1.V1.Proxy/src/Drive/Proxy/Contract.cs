@@ -38,8 +38,8 @@ namespace SRV1.Drive.Proxy
             {
                 serviceInfo.PartnerList = new List<PartnerType>(partners);
             }
-            Microsoft.Dss.Services.Constructor.Create cMethod = new Microsoft.Dss.Services.Constructor.Create(serviceInfo, responsePort);
-            constructorServicePort.Post(cMethod);
+            Microsoft.Dss.Services.Constructor.Create create = new Microsoft.Dss.Services.Constructor.Create(serviceInfo, responsePort);
+            constructorServicePort.Post(create);
             return responsePort;
         }
 
@@ -55,8 +55,8 @@ namespace SRV1.Drive.Proxy
             {
                 serviceInfo.PartnerList = new List<PartnerType>(partners);
             }
-            Microsoft.Dss.Services.Constructor.Create cMethod = new Microsoft.Dss.Services.Constructor.Create(serviceInfo, responsePort);
-            constructorServicePort.Post(cMethod);
+            Microsoft.Dss.Services.Constructor.Create create = new Microsoft.Dss.Services.Constructor.Create(serviceInfo, responsePort);
+            constructorServicePort.Post(create);
             return responsePort;
 
         }
