@@ -2,7 +2,6 @@ namespace Dss.Transforms.TransformExampleSRV1App
 {
     using Microsoft.Dss.Core.Transforms;
     using Microsoft.Dss.Core.Attributes;
-    using submissionTypes = Dss.Transforms.TransformExampleSRV1App;
     
     using proxy = ExampleSRV1App.Proxy;
     using source = ExampleSRV1App;

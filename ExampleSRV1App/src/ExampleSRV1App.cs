@@ -20,7 +20,6 @@ using AForgeNetController;
 using Microsoft.Robotics.Services.Sample.BlobTracker.Proxy;
 using Microsoft.Robotics.Services.Sample.SimpleVision;
 using Microsoft.Robotics.Services.Drive.Proxy;
-using System.Collections.Generic;
 
 using WorldMap.Proxy;
 using Localize;
@@ -196,10 +195,6 @@ namespace ExampleSRV1App
             // Kept in state so LocalizeRobot can read it; a later image can replace it before that
             // iterator runs.
             _state.BlobImage = imageProcessed;
-            RotateDegreesRequest rotate = new RotateDegreesRequest();
-            DriveDistanceRequest translate = new DriveDistanceRequest();
-            rotate.Degrees = 30.0;
-            translate.Distance = 0.30;
             _uiPort.PaintBlobs(new PaintBlobsRequestType(imageProcessed));
             
             // Localisation and navigation are spawned independently, so the robot may move before

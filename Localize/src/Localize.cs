@@ -147,7 +147,7 @@ namespace Localize
                 // Averages the coordinates of every cell that reached max, giving a single
                 // centroid with weight 1. If count were 0 the result would be NaN, but callers
                 // only pass a max that was actually reached.
-                ret.Add(new Heat(new Location((sum_x / ((double)count)), (sum_y / ((double)count))), 1));
+                ret.Add(new Heat(new Location(sum_x / count, sum_y / count), 1));
             }
             else
             {

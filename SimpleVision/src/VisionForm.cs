@@ -761,9 +761,9 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
             }
 
 
-            double meanRed = (double)sumRed / (double)numSquare;
-            double meanGreen = (double)sumGreen / (double)numSquare;
-            double meanBlue = (double)sumBlue / (double)numSquare;
+            double meanRed = (double)sumRed / numSquare;
+            double meanGreen = (double)sumGreen / numSquare;
+            double meanBlue = (double)sumBlue / numSquare;
 
             double devRed = 1 + CalculateDeviation(meanRed, projRed);
             double devGreen = 1 + CalculateDeviation(meanGreen, projGreen);

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using W3C.Soap;
 using Microsoft.Robotics.Services.Drive.Proxy;
-using W3C.Soap;
 namespace SRV1.Drive.Proxy
 {
     /// <summary>

@@ -7,7 +7,6 @@ using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.Core.Transforms;
 using Microsoft.Dss.ServiceModel.Dssp;
 using W3C.Soap;
-using xRobotics = Microsoft.Robotics;
 using drive = Microsoft.Robotics.Services.Drive.Proxy;
 using System.Xml.Serialization;
 

@@ -8,7 +8,6 @@ using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.Services;
 using Microsoft.Dss.Services.Constructor;
 using W3C.Soap;
-using xRobotics = Microsoft.Robotics;
 using drive = Microsoft.Robotics.Services.Drive.Proxy;
 
 
