@@ -18,7 +18,7 @@ namespace ExampleSRV1App.Proxy
         {
             this.AForgeNetOperations = new AForgeNetOperations();
             DssOperationsPortMetadata[] operationsPortMetadata = new DssOperationsPortMetadata[1];
-            operationsPortMetadata[0] = new DssOperationsPortMetadata(this.AForgeNetOperations, "http://schemas.teltatia.edu/2010/09/examplesrv1app.html", "AForgeNetOperations", "");
+            operationsPortMetadata[0] = new DssOperationsPortMetadata(this.AForgeNetOperations, Contract.Identifier, "AForgeNetOperations", "");
             this.Initialize(operationsPortMetadata);
         }
     }

@@ -27,7 +27,7 @@ namespace SRV1.Drive
         Microsoft.Dss.Services.SubscriptionManager.SubscriptionManagerPort _submgrPort = new Microsoft.Dss.Services.SubscriptionManager.SubscriptionManagerPort();
 
         // this is an alternate servive port that we will define in this service
-        [AlternateServicePort(AlternateContract = "http://schemas.microsoft.com/robotics/2006/05/drive.html")]
+        [AlternateServicePort(AlternateContract = drive.Contract.Identifier)]
         Microsoft.Robotics.Services.Drive.Proxy.DriveOperations _driveDifferentialTwoWheelPort = new Microsoft.Robotics.Services.Drive.Proxy.DriveOperations();
 
         /// <summary>

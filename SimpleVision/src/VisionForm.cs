@@ -484,7 +484,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
             //calculates the distance of an object from the image height and position relative to the center of the picture
             double objHeight = .2413; //in meters, 9.5 inches
             double camAngle = 0.7175415074091607; // in radians
-            int imageHeight = 240;
+            int imageHeight = SimpleVisionState.ImageHeight;
             // This is pinhole scaling: half of camAngle sets how far the image reaches per unit of
             // distance. Example: measY 60 gives tan(0.3588), about 0.375, so
             // 240*0.2413/(2*60*0.375) is about 1.29. A measY of zero divides by zero and gives

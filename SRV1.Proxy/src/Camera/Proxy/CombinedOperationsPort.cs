@@ -17,8 +17,8 @@ namespace SRV1.Camera.Proxy
             // Each entry pairs a port with its contract identifier and name, so messages for
             // either the robot or the webcam contract can be sent through this one combined port.
             DssOperationsPortMetadata[] portInfo = new DssOperationsPortMetadata[2];
-            portInfo[0] = new DssOperationsPortMetadata(SRV1Operations, "http://schemas.teltatia.edu/2010/10/srv1.html", "SRV1Operations", "");
-            portInfo[1] = new DssOperationsPortMetadata(WebCamOperations, "http://schemas.microsoft.com/robotics/2006/05/webcamservice.html", "WebCamOperations", null);
+            portInfo[0] = new DssOperationsPortMetadata(SRV1Operations, Contract.Identifier, "SRV1Operations", "");
+            portInfo[1] = new DssOperationsPortMetadata(WebCamOperations, Microsoft.Robotics.Services.WebCam.Proxy.Contract.Identifier, "WebCamOperations", null);
 
             // Both ports must be created before this call, because it registers the metadata
             // array.

@@ -104,8 +104,8 @@ namespace SRV1.Drive.Proxy
 			// right operations; the two entries pass "" and null for the last argument
 			// respectively.
 			this.Initialize(new DssOperationsPortMetadata[]{ 
-				new DssOperationsPortMetadata(DriveOperations, "http://schemas.teltatia.edu/2010/10/drive.html", "DriveOperations", ""),
-				new DssOperationsPortMetadata(RoboticsCommonDriveOperations, "http://schemas.microsoft.com/robotics/2006/05/drive.html", "RoboticsCommonDriveOperations", null),
+				new DssOperationsPortMetadata(DriveOperations, Contract.Identifier, "DriveOperations", ""),
+				new DssOperationsPortMetadata(RoboticsCommonDriveOperations, Microsoft.Robotics.Services.Drive.Proxy.Contract.Identifier, "RoboticsCommonDriveOperations", null),
 			});
         }
         #endregion

@@ -77,7 +77,7 @@ namespace SRV1.Drive.Proxy
             DssOperationsPortMetadata[] portMetadata = new DssOperationsPortMetadata[]
             {
                 new DssOperationsPortMetadata(DriveOperations, Contract.Identifier, "DriveOperations", ""),
-                new DssOperationsPortMetadata(RoboticsCommonDriveOperations, "http://schemas.microsoft.com/robotics/2006/05/drive.html", "RoboticsCommonDriveOperations", null),
+                new DssOperationsPortMetadata(RoboticsCommonDriveOperations, drive.Contract.Identifier, "RoboticsCommonDriveOperations", null),
             };
             // Must run after both port fields exist. Field initializers run before the constructor
             // body, so both are set by the time this is called.
