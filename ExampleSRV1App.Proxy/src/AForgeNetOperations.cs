@@ -208,9 +208,9 @@ namespace ExampleSRV1App.Proxy
             Microsoft.Dss.ServiceModel.Dssp.LookupRequestType body = new Microsoft.Dss.ServiceModel.Dssp.LookupRequestType();
             operation = new DsspDefaultLookup(body);
             Post(operation);
-            // The cast converts the two-type response port into a CCR Choice, which runs one of
-            // its handlers for whichever of the success reply or Fault arrives.
-            return ((Choice)(operation.ResponsePort));
+            // The two-type response port converts to a CCR Choice, which runs one of its handlers
+            // for whichever of the success reply or Fault arrives.
+            return operation.ResponsePort;
         }
         
         public virtual PortSet<LookupResponse, Fault> DsspDefaultLookup(Microsoft.Dss.ServiceModel.Dssp.LookupRequestType body)
@@ -234,7 +234,7 @@ namespace ExampleSRV1App.Proxy
             }
             operation = new DsspDefaultLookup(body);
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
         
         /// <summary>
@@ -254,7 +254,7 @@ namespace ExampleSRV1App.Proxy
             Microsoft.Dss.ServiceModel.Dssp.DropRequestType body = new Microsoft.Dss.ServiceModel.Dssp.DropRequestType();
             operation = new DsspDefaultDrop(body);
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
         
         public virtual PortSet<DefaultDropResponseType, Fault> DsspDefaultDrop(Microsoft.Dss.ServiceModel.Dssp.DropRequestType body)
@@ -276,7 +276,7 @@ namespace ExampleSRV1App.Proxy
             }
             operation = new DsspDefaultDrop(body);
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
         
         /// <summary>
@@ -296,7 +296,7 @@ namespace ExampleSRV1App.Proxy
             Microsoft.Dss.ServiceModel.Dssp.GetRequestType body = new Microsoft.Dss.ServiceModel.Dssp.GetRequestType();
             operation = new Get(body);
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
         
         public virtual PortSet<AForgeNetState, Fault> Get(Microsoft.Dss.ServiceModel.Dssp.GetRequestType body)
@@ -318,7 +318,7 @@ namespace ExampleSRV1App.Proxy
             }
             operation = new Get(body);
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
         
         /// <summary>
@@ -366,7 +366,7 @@ namespace ExampleSRV1App.Proxy
                 }
             }
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
         
         public virtual DsspResponsePort<SubscribeResponseType> Subscribe(SubscribeRequestType body, Microsoft.Ccr.Core.IPort notificationPort, params System.Type[] types)
@@ -409,7 +409,7 @@ namespace ExampleSRV1App.Proxy
                 }
             }
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
         
         /// <summary>
@@ -433,7 +433,7 @@ namespace ExampleSRV1App.Proxy
             InitControllerRequest body = new InitControllerRequest();
             operation = new InitController(body);
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
         
         public virtual DsspResponsePort<DefaultSubmitResponseType> InitController(InitControllerRequest body)
@@ -457,7 +457,7 @@ namespace ExampleSRV1App.Proxy
             }
             operation = new InitController(body);
             Post(operation);
-            return ((Choice)(operation.ResponsePort));
+            return operation.ResponsePort;
         }
     }
 }

@@ -424,7 +424,7 @@ namespace Microsoft.Robotics.Services.Sample.SimpleVision
                 {
                     Color color = bmp.GetPixel(j, i);
 
-                    double[] color_coord = new double[3];
+                    double[] color_coord;
                     if (normedRGB)
                         color_coord = RGB2NormRGB(color.R, color.G, color.B);
                     else
